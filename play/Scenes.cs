@@ -195,9 +195,12 @@ public static class Scenes
 		return enemy;
 	}
 
-	static Text[] Stats(GameObject view)
+	static void Stats(GameObject view, out Text headShoots, out Text kills, out Text time, out Text health)
 	{
-		return new[] { Label("HeadShots", view), Label("Kills", view), Label("Time", view), Label("Health", view) };
+		headShoots = Label("HeadShots", view);
+		kills = Label("Kills", view);
+		time = Label("Time", view);
+		health = Label("Health", view);
 	}
 
 	static void BuildGame()
@@ -264,22 +267,14 @@ public static class Scenes
 		win.PlayerCom = player;
 		win.MobileInputObj = mobile;
 		win.GameHudObj = h;
-		Text[] winStats = Stats(win.gameObject);
-		win.headShootText = winStats[0];
-		win.killText = winStats[1];
-		win.timeText = winStats[2];
-		win.healthText = winStats[3];
+		Stats(win.gameObject, out win.headShootText, out win.killText, out win.timeText, out win.healthText);
 		Btn("Next", win.gameObject, win.OnNextDown);
 		Btn("Back", win.gameObject, win.OnBackDown);
 		logic.WinView = win.gameObject;
 
 		var lose = UI("LoseView", null, false).AddComponent<LoseView>();
 		lose.PlayerCom = player;
-		Text[] loseStats = Stats(lose.gameObject);
-		lose.headShootText = loseStats[0];
-		lose.killText = loseStats[1];
-		lose.timeText = loseStats[2];
-		lose.healthText = loseStats[3];
+		Stats(lose.gameObject, out lose.headShootText, out lose.killText, out lose.timeText, out lose.healthText);
 		Btn("Retry", lose.gameObject, lose.OnRetryDown);
 		Btn("Back", lose.gameObject, lose.OnBackDown);
 		logic.LoseView = lose.gameObject;
