@@ -33,10 +33,17 @@ public class AudioManager : MonoBehaviour {
 		SetMusicVolume(MusicVolume);
 		SetSoundVolume(SoundVolume);
 
-		// Subscribes to static option events; each call to InitVolume adds another handler, and
-		// nothing here removes them.
+		// Subscribes to static option events once however often this runs; OnDestroy removes the
+		// handlers.
+		OptionView.OnMusicToggleEvent -= SetMusicVolume;
+		OptionView.OnSoundToggleEvent -= SetSoundVolume;
 		OptionView.OnMusicToggleEvent += SetMusicVolume;
 		OptionView.OnSoundToggleEvent += SetSoundVolume;
+	}
+
+	void OnDestroy(){
+		OptionView.OnMusicToggleEvent -= SetMusicVolume;
+		OptionView.OnSoundToggleEvent -= SetSoundVolume;
 	}
 
 	/// <summary>

@@ -305,7 +305,8 @@ public class GameLogic : MonoBehaviour {
 				}
 				CurLevel ++;
 				LevelText.text = "LV"+ CurLevel;
-				MissionKills = KillEnemies[CurLevel - 1];
+				// Waves beyond the kill table keep its last entry.
+				MissionKills = KillEnemies[Mathf.Min(CurLevel, KillEnemies.Length) - 1];
 				
 				StartCoroutine(StopTheTime(0.5f));
 				FPSWalkerComponent.inputX = 0;
@@ -330,6 +331,8 @@ public class GameLogic : MonoBehaviour {
 	}
 
 	public void SetResumeBuyItem(){
+		// A delayed stop still pending from the cleared wave must not freeze the next one.
+		StopAllCoroutines();
 		Time.timeScale = 1;
 		if(GameHud_2){
 			GameHud_2.SetActive(true);

@@ -25,10 +25,10 @@ public class WeaponView : MonoBehaviour
         // handgun becomes default gun that can be used always
         _guns = GunsStorage.share.GetGuns();
         _gunPanels = GunPanelsStorage.share.GetPanels();
-        // Opens on gun 0 each time the screen is shown.
-        GunButtonCallBack(0);
         // Gun 0 is always marked equipped; RefreshButtons never offers to unequip it.
         PlayerPrefs.SetInt("HasEquipeGun0", 1);
+        // Opens on gun 0 each time the screen is shown.
+        GunButtonCallBack(0);
     }
 
     public void EquipeCallBack()

@@ -121,6 +121,23 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
+	public void EndlessWavesGoOnPastTheKillTable()
+	{
+		Game(3);
+		int[] table = GameLogic.share.KillEnemies;
+		foreach (int kills in table)
+		{
+			for (int k = 0; k < kills; k++) Do("send Head ApplyDamage 100");
+			Do("wait 0.5", "click Next");
+		}
+		Assert.Equal("LV" + (table.Length + 1), Text("LevelText"));
+		for (int k = 1; k < table[table.Length - 1]; k++) Do("send Head ApplyDamage 100");
+		Assert.Null(Shown("BuyItemView"));
+		Do("send Head ApplyDamage 100");
+		Assert.NotNull(Shown("BuyItemView"));
+	}
+
+	[Fact]
 	public void ShopSellsOnlyWithTheMoneyAndRoomForAmmo()
 	{
 		PlayerPrefs.SetInt("HasEquipeGun0", 1);

@@ -99,6 +99,11 @@ namespace UnityEngine
 					}
 		}
 
+		internal static void StopCoroutines(MonoBehaviour owner)
+		{
+			routines.RemoveAll(r => r.owner == owner);
+		}
+
 		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator steps)
 		{
 			var r = new Routine { owner = owner, steps = steps };
@@ -223,6 +228,14 @@ namespace UnityEngine
 				allow = value;
 				if (value) SceneManagement.SceneManager.LoadScene(scene);
 			}
+		}
+	}
+
+	public static class Mathf
+	{
+		public static int Min(int a, int b)
+		{
+			return a < b ? a : b;
 		}
 	}
 

@@ -194,6 +194,11 @@ namespace UnityEngine
 		{
 			EngineHost.StartCoroutine(this, routine);
 		}
+
+		public void StopAllCoroutines()
+		{
+			EngineHost.StopCoroutines(this);
+		}
 	}
 
 	/// <summary>
