@@ -59,6 +59,6 @@ public class LoadingProgress : MonoBehaviour
 	}
 
 	void SetLoadingPercentage(int per){
-		sliderCom.value = (float)(per / 100.0f);
+		sliderCom.value = per / 100.0f;
 	}
 }
