@@ -36,9 +36,9 @@ public class OptionView : MonoBehaviour
 	void Update () {
 	    // Truncates rather than rounds: 0.299 shows as 29.
 	    MoveValueText.text = ((int) (moveSlider.value*100)).ToString();
-        LookValueText.text = ((int) (lookSlider.value*100)).ToString(); ;
-        MusicValueText.text = ((int) (musicSlider.value*100)).ToString();;
-        SoundValueText.text = ((int) (soundSlider.value*100)).ToString();;
+        LookValueText.text = ((int) (lookSlider.value*100)).ToString();
+        MusicValueText.text = ((int) (musicSlider.value*100)).ToString();
+        SoundValueText.text = ((int) (soundSlider.value*100)).ToString();
 	}
 
     public void BackCallBack()
@@ -52,17 +52,12 @@ public class OptionView : MonoBehaviour
     #region Init Setting Item
     void InitSettingItem()
     {
-        float MVolume = PlayerPrefs.GetFloat("MusicVolume", 1.0f);
-        float SVolume = PlayerPrefs.GetFloat("SoundVolume", 1.0f);
         // Sensitivities default to the middle (0.5) and volumes to full (1.0) when nothing is
         // stored.
-        float TSpeed = PlayerPrefs.GetFloat("MoveSensitivity", 0.5f);
-        float NSpeed = PlayerPrefs.GetFloat("LookSensitivity", 0.5f);
-
-        moveSlider.value = TSpeed;
-        lookSlider.value = NSpeed;
-        musicSlider.value = MVolume;
-        soundSlider.value = SVolume;
+        moveSlider.value = PlayerPrefs.GetFloat("MoveSensitivity", 0.5f);
+        lookSlider.value = PlayerPrefs.GetFloat("LookSensitivity", 0.5f);
+        musicSlider.value = PlayerPrefs.GetFloat("MusicVolume", 1.0f);
+        soundSlider.value = PlayerPrefs.GetFloat("SoundVolume", 1.0f);
     }
     #endregion
 
