@@ -207,10 +207,9 @@ public class GameLogic : MonoBehaviour {
 	}
 
 	void SpawnEnemy(){
-						int cout = enemyObjs.Length;
 						// The same random index picks both enemy prefab and spawn point, so
 						// enemySpawnPos must be as long as enemyObjs.
-						int order = Random.Range (0, cout);
+						int order = Random.Range (0, enemyObjs.Length);
 
 						Instantiate (enemyObjs [order],
 			                        enemySpawnPos [order].position , 

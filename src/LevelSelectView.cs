@@ -123,9 +123,8 @@ public class LevelSelectView : MonoBehaviour
 
     void PlayConcreteLevelsAnim()
     {
-        float showDuration = 1f;
         // The 1s wait lines the level panel up with the end of the 1s scale tween.
-        StartCoroutine(ShowLevelDetail(showDuration));
+        StartCoroutine(ShowLevelDetail(1f));
     }
 
     IEnumerator ShowLevelDetail(float duration)
