@@ -33,10 +33,7 @@ public class AudioManager : MonoBehaviour {
 		SetMusicVolume(MusicVolume);
 		SetSoundVolume(SoundVolume);
 
-		// Subscribes to static option events once however often this runs; OnDestroy removes the
-		// handlers.
-		OptionView.OnMusicToggleEvent -= SetMusicVolume;
-		OptionView.OnSoundToggleEvent -= SetSoundVolume;
+		// Subscribes to static option events; OnDestroy removes the handlers.
 		OptionView.OnMusicToggleEvent += SetMusicVolume;
 		OptionView.OnSoundToggleEvent += SetSoundVolume;
 	}
